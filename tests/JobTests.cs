@@ -78,6 +78,7 @@ public class JobTests
         Assert.True(DualWield.shoot);                                    // one shared timer
         s.Play("2 mouse0");
         Assert.False(DualWield.shoot);
+        s.Play("4 mouse0");
         Assert.Equal(2, s.holes.Length);
         s.Play("1");
         Near(dual.rightHand.transform.position.z, dual.rightRifle.transform.position.z, 0.0001f);
@@ -139,6 +140,8 @@ public class JobTests
         s.Play("1");
         Assert.Equal(30, WeaponChange.currentAmmo);
         Assert.Equal(60, WeaponChange.maxAmmo);
+        s.Play("5 mouse0");
+        Assert.Equal(60, WeaponChange.maxAmmo);                         // no second reload pending
     }
 
     [Fact]

@@ -92,13 +92,13 @@ public class RuleTests
     [Fact]
     public void HolesLieOnTheFloorFacingUpAndNothingBeyondRangeIsHit()
     {
-        GameScene s = Play("10 MouseY=-5", "20", "1 mouse0", "1");
+        GameScene s = Play("10 MouseY=-1", "20", "1 mouse0", "1");
         Transform hole = s.holes[0].transform;
         Near(0, hole.position.y);
         Near(1, (hole.rotation * Vector3.up).y);
-        s.Play("10 MouseY=9");
+        PlayerCamera.rotationX = -3;
         s.Play("20");
-        s.wall.transform.position = new Vector3(0, 5, 101);
+        s.wall.transform.position = new Vector3(0, 5, 102);             // its face 101 units from the gun
         s.Play("10 mouse0");
         Assert.Single(s.holes);
     }

@@ -89,7 +89,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour b in scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
             {
-                if (b.gameObject.activeInHierarchy && scene.Contains(b.gameObject) && due(b))
+                if (b.gameObject.activeInHierarchy && due(b))
                 {
                     b.Send(message);
                 }

@@ -147,12 +147,13 @@ public class GameScene
             if (click == "Resume") gameEngine.UnPauseGame();
             else gameEngine.QutiGame();
         }
+        // held for every frame; the engine clears the pressed keys after the first
+        buttons.CopyTo(Input.mouseButtons, 0);
+        Input.axes.Clear();
+        foreach (var axis in axes) Input.axes[axis.Key] = axis.Value;
+        Input.keysDown.UnionWith(keys);
         for (int i = 0; i < frames && !Application.quitCalled; i++)
         {
-            buttons.CopyTo(Input.mouseButtons, 0);
-            Input.axes.Clear();
-            foreach (var axis in axes) Input.axes[axis.Key] = axis.Value;
-            if (i == 0) Input.keysDown.UnionWith(keys);
             Engine.Frame();
         }
     }

@@ -18,7 +18,7 @@ namespace UnityEngine
         internal static readonly Dictionary<GameObject, double> destroyAt = new Dictionary<GameObject, double>();
         static readonly HashSet<MonoBehaviour> awoken = new HashSet<MonoBehaviour>();
         static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
-        static double now;
+        internal static double now;
 
         internal class Routine
         {

@@ -30,7 +30,7 @@ namespace UnityEngine
         // takes the object out of the scene t seconds of game time later
         public static void Destroy(GameObject obj, float t)
         {
-            Engine.destroyAt[obj] = Time.time + t;
+            Engine.destroyAt[obj] = Engine.now + t;
         }
 
         // the components of type T on the scene's objects that are active in hierarchy

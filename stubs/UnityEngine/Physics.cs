@@ -31,16 +31,17 @@ namespace UnityEngine
             Vector3 dir = direction.normalized;
             foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider>())
             {
+                Vector3 min = box.min, max = box.max;
                 float enter = 0, exit = maxDistance;
                 int face = -1;
                 for (int i = 0; i < 3 && enter <= exit; i++)
                 {
                     if (dir[i] == 0)
                     {
-                        if (origin[i] < box.min[i] || origin[i] > box.max[i]) exit = -1;
+                        if (origin[i] < min[i] || origin[i] > max[i]) exit = -1;
                         continue;
                     }
-                    float a = (box.min[i] - origin[i]) / dir[i], b = (box.max[i] - origin[i]) / dir[i];
+                    float a = (min[i] - origin[i]) / dir[i], b = (max[i] - origin[i]) / dir[i];
                     if (System.Math.Min(a, b) > enter)
                     {
                         enter = System.Math.Min(a, b);
@@ -79,15 +80,16 @@ namespace UnityEngine
                 p[i] += motion[i];
                 foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider>())
                 {
+                    Vector3 min = box.min, max = box.max;
                     bool overlap = true;
                     for (int j = 0; j < 3; j++)
                     {
-                        overlap &= p[j] + half[j] > box.min[j] && p[j] - half[j] < box.max[j];
+                        overlap &= p[j] + half[j] > min[j] && p[j] - half[j] < max[j];
                     }
                     if (overlap)
                     {
                         // stopped at the face it came against; grounded when that is a top
-                        p[i] = motion[i] > 0 ? box.min[i] - half[i] : box.max[i] + half[i];
+                        p[i] = motion[i] > 0 ? min[i] - half[i] : max[i] + half[i];
                         isGrounded |= i == 1 && motion[i] < 0;
                     }
                 }

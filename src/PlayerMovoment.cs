@@ -7,6 +7,15 @@ public class PlayerMovoment : MonoBehaviour {
     public float gravity = 25f;         // gravity of the world(constant force to my charater)
 
     Vector3 moveDirection = Vector3.zero;    // for my charater x,y,z coor. also for movements
+    bool jump;                               // a Jump press kept from Update for the next physics step
+
+    void Update()
+    {
+        if (!GameEngine.paused && Input.GetButtonDown("Jump"))
+        {
+            jump = true;
+        }
+    }
 
     /// <summary>
     /// When paused, timeScale 0 stops FixedUpdate anyway. The paused check also covers the extra
@@ -29,12 +38,13 @@ public class PlayerMovoment : MonoBehaviour {
                 moveDirection *= speed;
 
                 // GetButtonDown only reports the frame it was pressed, and FixedUpdate may not run
-                // in that frame, so some presses can be missed.
-                if (Input.GetButtonDown("Jump"))        // if jump (space key)
+                // in that frame, so Update keeps the press for the next step.
+                if (Input.GetButtonDown("Jump") || jump)        // if jump (space key)
                 {
                     moveDirection.y = jumpForce;
                 }
             }
+            jump = false;
 
             // Gravity is added even on the ground. This keeps the controller pressed down so
             // isGrounded stays true.
